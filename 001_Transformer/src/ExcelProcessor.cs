@@ -78,6 +78,14 @@ namespace Transformer
 			if (handler != null) handler(this, e);
 		}
 
+		/// <summary>
+		/// Releases only real COM objects; any other Excel object is left to the garbage collector.
+		/// </summary>
+		private static void ReleaseComObject(object o)
+		{
+			if (Marshal.IsComObject(o)) Marshal.ReleaseComObject(o);
+		}
+
 		protected void CloseWorkbook()
 		{
 			lock (this)
@@ -86,7 +94,7 @@ namespace Transformer
 				{
 					// The worksheet is released before its workbook is closed, since it belongs to
 					// that workbook.
-					Marshal.ReleaseComObject(this._Worksheet);
+					ReleaseComObject(this._Worksheet);
 					this._Worksheet = null;
 				}
 
@@ -99,7 +107,7 @@ namespace Transformer
 					}
 					finally
 					{
-						Marshal.ReleaseComObject(this._Workbook);
+						ReleaseComObject(this._Workbook);
 						this._Workbook = null;
 					}
 				}
@@ -183,7 +191,7 @@ namespace Transformer
 			{
 				// Only the last range held in cell is released; earlier ranges from the loop are
 				// left to the garbage collector.
-				Marshal.ReleaseComObject(cell);
+				ReleaseComObject(cell);
 				cell = null;
 			}
 
@@ -192,9 +200,8 @@ namespace Transformer
 
 		private static IEnumerable<InvoiceData> ParseInvoices(Excel.Worksheet worksheet)
 		{
-			// UsedRange row count is treated as the last used row, which holds only when the used
-			// range starts at row 1.
-			var maxRow = worksheet.UsedRange.Rows.Count;
+			var usedRange = worksheet.UsedRange;
+			var maxRow = usedRange.Row + usedRange.Rows.Count - 1;
 
 			Excel.Range range = null;
 			try
@@ -209,9 +216,7 @@ namespace Transformer
 				if (data != null)
 				{
 					var last = data.GetUpperBound(0);
-					// The loop stops before the upper bound, so the last row of the range is never
-					// parsed.
-					for (int row = 1; row < last; row++)
+					for (int row = 1; row <= last; row++)
 					{
 						var invoice = InvoiceDataExcelParser.ParseInvoiceFromMatrix(data, row);
 						// Rows the parser rejects yield null and are dropped.
@@ -223,7 +228,7 @@ namespace Transformer
 			{
 				if (range != null)
 				{
-					Marshal.ReleaseComObject(range);
+					ReleaseComObject(range);
 					range = null;
 				}
 			}
@@ -252,7 +257,7 @@ namespace Transformer
 			{
 				if (range != null)
 				{
-					Marshal.ReleaseComObject(range);
+					ReleaseComObject(range);
 					range = null;
 				}
 			}
@@ -285,16 +290,16 @@ namespace Transformer
 					((Excel.Workbook)book).Close(false, Type.Missing, Type.Missing);
 				}
 
-				if (this._Workbook != null) Marshal.ReleaseComObject(this._Workbook);
+				if (this._Workbook != null) ReleaseComObject(this._Workbook);
 				this._Workbook = null;
 
-				if (this._Worksheet != null) Marshal.ReleaseComObject(this._Worksheet);
+				if (this._Worksheet != null) ReleaseComObject(this._Worksheet);
 				this._Worksheet = null;
 
 				// All workbooks are closed without saving before Quit, so unsaved changes are
 				// lost.
 				this._ExcelApp.Quit();
-				Marshal.ReleaseComObject(this._ExcelApp);
+				ReleaseComObject(this._ExcelApp);
 				this._ExcelApp = null;
 			}
 

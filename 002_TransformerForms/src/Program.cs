@@ -59,7 +59,7 @@ namespace Transformer.Forms
    Application.SetCompatibleTextRenderingDefault(false);
 
    // Check for Excel COM type.
-   if (Type.GetTypeFromProgID("Excel.Application") == null)
+   if (GetExcelType() == null)
    {
     Trace.TraceError("Unable to resolve COM type 'Excel.Application'.");
     MessageBox.Show("Please install Microsoft Office Excel 2007 with Office Primary Interop Assemblies.");
@@ -79,6 +79,22 @@ namespace Transformer.Forms
    // Show the mainform.
    Application.Run(mainForm);
    return EXIT_NORMAL;
+  }
+
+  /// <summary>
+  /// Where COM activation is not implemented (Mono), the interop assembly's Application type is
+  /// resolved instead.
+  /// </summary>
+  private static Type GetExcelType()
+  {
+   try
+   {
+    return Type.GetTypeFromProgID("Excel.Application");
+   }
+   catch (NotImplementedException)
+   {
+    return Type.GetType("Microsoft.Office.Interop.Excel.Application, Microsoft.Office.Interop.Excel");
+   }
   }
 
   private static void Application_ApplicationExit(object sender, EventArgs e)

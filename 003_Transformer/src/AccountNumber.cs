@@ -122,11 +122,9 @@ namespace Transformer
 
         private string GetBic()
         {
-            // GetMember throws or misbehaves for codes with no named member, because ToString then
-            // yields the number.
             var bicAttributes =
-                typeof (Bank).GetMember(Bank.ToString())[0]
-                    .GetCustomAttributes(typeof (BicAttribute), false)
+                typeof (Bank).GetMember(Bank.ToString())
+                    .SelectMany(member => member.GetCustomAttributes(typeof (BicAttribute), false))
                     .OfType<BicAttribute>();
 
             BicAttribute bicAttribute = bicAttributes.FirstOrDefault();

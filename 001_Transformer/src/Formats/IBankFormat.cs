@@ -12,5 +12,6 @@ namespace Transformer.Formats
 		string FileExtension { get; }
 		Encoding FileEncoding { get; }
 		void Write(BatchPayment batch, TextWriter writer);
+		string GetFileName(BatchPayment batch);
 	}
 }
