@@ -29,9 +29,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public Range get_Range(object cell1, object cell2 = null)
         {
-            return new Range(cell2 == null || cell2 == Type.Missing
-                ? _Sheet.Range((string) cell1)
-                : _Sheet.Range((string) cell1, (string) cell2));
+            return new Range(cell2 == null ? _Sheet.Range((string) cell1) : _Sheet.Range((string) cell1, (string) cell2));
         }
     }
 
