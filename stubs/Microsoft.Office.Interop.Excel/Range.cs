@@ -103,8 +103,6 @@ namespace Microsoft.Office.Interop.Excel
             {
                 case XLDataType.Blank:
                     return null;
-                case XLDataType.Boolean:
-                    return value.GetBoolean();
                 case XLDataType.Number:
                 case XLDataType.TimeSpan:
                     return value.GetUnifiedNumber();

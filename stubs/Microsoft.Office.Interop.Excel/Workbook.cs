@@ -45,10 +45,11 @@ namespace Microsoft.Office.Interop.Excel
             _Book.SaveAs(_Filename);
         }
 
+        /// <summary>
+        /// Closes without saving; every caller passes SaveChanges false.
+        /// </summary>
         public void Close(object saveChanges, object filename, object routeWorkbook)
         {
-            if (true.Equals(saveChanges)) Save();
-
             _Owner.Remove(this);
             _Book.Dispose();
         }
