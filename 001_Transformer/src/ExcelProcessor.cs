@@ -168,8 +168,12 @@ namespace Transformer
 				{
 					AccountNumber account = null;
 
-					var number = this._Worksheet.get_Range(_AccNumCol + i).Value;
-					var bank = this._Worksheet.get_Range(_AccBankCol + i).Value;
+					var numberCell = this._Worksheet.get_Range(_AccNumCol + i);
+					var bankCell = this._Worksheet.get_Range(_AccBankCol + i);
+					var number = numberCell.Value;
+					var bank = bankCell.Value;
+					ReleaseComObject(numberCell);
+					ReleaseComObject(bankCell);
 
 					// Both cells must be filled and parse as "number/bank" to count as an account;
 					// invalid rows are skipped silently.
@@ -182,6 +186,7 @@ namespace Transformer
 				// and the format writers throw on it.
 				if (batch.AvailableAccounts.Count > 0) batch.FromAccount = batch.AvailableAccounts[0];
 
+				ReleaseComObject(cell);
 				cell = this._Worksheet.get_Range(_TitleCell);
 				batch.Title = string.Format("{0}", cell.Value).Trim();
 
@@ -189,8 +194,7 @@ namespace Transformer
 			}
 			finally
 			{
-				// Only the last range held in cell is released; earlier ranges from the loop are
-				// left to the garbage collector.
+				// The title range is released here; each earlier range is released once read.
 				ReleaseComObject(cell);
 				cell = null;
 			}
@@ -201,7 +205,10 @@ namespace Transformer
 		private static IEnumerable<InvoiceData> ParseInvoices(Excel.Worksheet worksheet)
 		{
 			var usedRange = worksheet.UsedRange;
-			var maxRow = usedRange.Row + usedRange.Rows.Count - 1;
+			var usedRows = usedRange.Rows;
+			var maxRow = usedRange.Row + usedRows.Count - 1;
+			ReleaseComObject(usedRows);
+			ReleaseComObject(usedRange);
 
 			Excel.Range range = null;
 			try
@@ -250,7 +257,11 @@ namespace Transformer
 					// Column index _InvStart, that is column 12 (L), receives the payment
 					// timestamp.
 					range[Type.Missing, _InvStart] = DateTime.Now;
-					range.Interior.Color = _Yellow;
+					var interior = range.Interior;
+					interior.Color = _Yellow;
+					ReleaseComObject(interior);
+					ReleaseComObject(range);
+					range = null;
 				}
 			}
 			finally
@@ -285,10 +296,13 @@ namespace Transformer
 			if (this._ExcelApp != null)
 			{
 				// close opened books
-				foreach (var book in this._ExcelApp.Workbooks)
+				var books = this._ExcelApp.Workbooks;
+				foreach (var book in books)
 				{
 					((Excel.Workbook)book).Close(false, Type.Missing, Type.Missing);
+					ReleaseComObject(book);
 				}
+				ReleaseComObject(books);
 
 				if (this._Workbook != null) ReleaseComObject(this._Workbook);
 				this._Workbook = null;

@@ -100,6 +100,7 @@ namespace Transformer.Forms
   private static void Application_ApplicationExit(object sender, EventArgs e)
   {
    Trace.TraceInformation("Closing application.");
+   _traceListener.Close();
   }
 
   private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)

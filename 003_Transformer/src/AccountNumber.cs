@@ -118,6 +118,10 @@ namespace Transformer
             {
                 return false;
             }
+            catch (ArgumentNullException)
+            {
+                return false;
+            }
         }
 
         private string GetBic()
@@ -156,6 +160,16 @@ namespace Transformer
         {
             if (ReferenceEquals(null, other)) return false;
             return Bank == other.Bank && Number == other.Number && Prefix == other.Prefix;
+        }
+
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as AccountNumber);
+        }
+
+        public override int GetHashCode()
+        {
+            return ((ushort) Bank).GetHashCode() ^ Number.GetHashCode() ^ Prefix.GetHashCode();
         }
     }
 }

@@ -97,13 +97,9 @@ namespace Transformer
         [Bic("COBASKBX")]
         Commerzbank = 8050,
 
-        /// <summary>
-        /// Shares code 8050 with Commerzbank, so ToString and GetBic may resolve either name's
-        /// attributes.
-        /// </summary>
         [SupportedFormat(KnownBankImportFormats.Sepa)]
         [Bic("KOMBSKBA")]
-        Komercni = 8050,
+        Komercni = 8100,
 
         [SupportedFormat(KnownBankImportFormats.Sepa)]
         [Bic("BSLOSK22")]

@@ -67,6 +67,8 @@ namespace Transformer.Tests
 			var withoutPrefix = AccountNumber.Parse("1234567890/0200");
 			Assert.Equal(0UL, withoutPrefix.Prefix);
 			Assert.Equal(Bank.VUB, withoutPrefix.Bank);
+			Assert.Equal("COBASKBX", AccountNumber.Parse("1234567890/8050").Bic);
+			Assert.Equal("KOMBSKBA", AccountNumber.Parse("1234567890/8100").Bic);
 
 			foreach (var wrong in new[] { "", "1/2", "1234567890" })
 				Assert.Throws<FormatException>(() => AccountNumber.Parse(wrong));

@@ -14,7 +14,6 @@ namespace Transformer.Formats
 			writer.WriteLine("<html>");
 
 			writer.WriteLine("<head>");
-			writer.WriteLine("<head>");
 			// The declared charset is the system ANSI code page, matching the default FileEncoding
 			// the file is written with.
 			writer.WriteLine("<meta http-equiv='Content-Type' content='text/html; charset={0}'>", Encoding.Default.WebName);
