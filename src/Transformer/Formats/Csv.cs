@@ -34,26 +34,26 @@ namespace Transformer.Formats
 			// Flushing after each row pushes written lines out even if a later invoice throws.
 			writer.Flush();
 
-			foreach (var i in batch.Invoices)
+			foreach (var invoice in batch.Invoices)
 			{
 				parts.Clear();
 
 				// body
-				parts.Add(i.PaymentData.SpecificSymbol.ToString());
-				parts.Add(((ushort)i.PaymentData.ConstantSymbol).ToString());
-				parts.Add(i.Supplier ?? string.Empty);
-				parts.Add(i.PaymentData.Account.Prefix.ToString());
-				parts.Add(i.PaymentData.Account.Number.ToString());
-				parts.Add(((ushort)i.PaymentData.Account.Bank).ToString());
-				parts.Add(i.PaymentData.VariableSymbol.ToString());
+				parts.Add(invoice.PaymentData.SpecificSymbol.ToString());
+				parts.Add(((ushort)invoice.PaymentData.ConstantSymbol).ToString());
+				parts.Add(invoice.Supplier ?? string.Empty);
+				parts.Add(invoice.PaymentData.Account.Prefix.ToString());
+				parts.Add(invoice.PaymentData.Account.Number.ToString());
+				parts.Add(((ushort)invoice.PaymentData.Account.Bank).ToString());
+				parts.Add(invoice.PaymentData.VariableSymbol.ToString());
 				// F2 uses the thread culture, which the Excel processor sets to en-US, giving a
 				// dot separator.
-				parts.Add(string.Format("{0:F2}", i.PaymentData.Amount));
+				parts.Add(string.Format("{0:F2}", invoice.PaymentData.Amount));
 				// Quoted slashes stay literal slashes whatever the culture's date separator is.
-				parts.Add(string.Format("{0:dd'/'MM'/'yyyy}", i.ReceiptDate));
-				parts.Add(string.Format("{0:dd'/'MM'/'yyyy}", i.DueDate));
-				parts.Add(string.Format("{0:dd'/'MM'/'yyyy}", i.PaidDate));
-				parts.Add(i.PaymentData.Note ?? string.Empty);
+				parts.Add(string.Format("{0:dd'/'MM'/'yyyy}", invoice.ReceiptDate));
+				parts.Add(string.Format("{0:dd'/'MM'/'yyyy}", invoice.DueDate));
+				parts.Add(string.Format("{0:dd'/'MM'/'yyyy}", invoice.PaidDate));
+				parts.Add(invoice.PaymentData.Note ?? string.Empty);
 
 				writer.Write(string.Join(Separator, parts.ToArray()));
 				writer.WriteLine();

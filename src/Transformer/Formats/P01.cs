@@ -17,29 +17,29 @@ namespace Transformer.Formats
 		protected override void _Write(BatchPayment batch, TextWriter writer)
 		{
 			var idx = 0;
-			foreach (var i in batch.Invoices)
+			foreach (var invoice in batch.Invoices)
 			{
 				// Each invoice is one fixed-width record; the first sequence number is 0 because
 				// idx is post-incremented.
 				writer.WriteLine("{0:000000}{1:00}{2:yyMMdd}{3:0000}   {4:0000}   {5:000000000000000}{6:yyMMdd}{7:0000000000}{8:0000000000}{9:0000000000}{10:000000}{11:0000000000}{12:000000}{13:0000000000}{14}{15}{16}{17}{18}{19}{20}",
 					idx++, "11", batch.Date,
 					(ushort)batch.FromAccount.Bank,
-					(ushort)i.PaymentData.Account.Bank,
-					this._NormalizeAmount(i.PaymentData.Amount),
+					(ushort)invoice.PaymentData.Account.Bank,
+					this._NormalizeAmount(invoice.PaymentData.Amount),
 					DateTime.Now,
-					(ushort)i.PaymentData.ConstantSymbol,
-					i.PaymentData.VariableSymbol,
-					i.PaymentData.SpecificSymbol,
+					(ushort)invoice.PaymentData.ConstantSymbol,
+					invoice.PaymentData.VariableSymbol,
+					invoice.PaymentData.SpecificSymbol,
 					batch.FromAccount.Prefix,
 					batch.FromAccount.Number,
-					i.PaymentData.Account.Prefix,
-					i.PaymentData.Account.Number,
-					_FormatString(i.PaymentData.Note, 140),
+					invoice.PaymentData.Account.Prefix,
+					invoice.PaymentData.Account.Number,
+					_FormatString(invoice.PaymentData.Note, 140),
 					_FormatString(batch.Company, 20),
-					_FormatString(i.Supplier, 20),
+					_FormatString(invoice.Supplier, 20),
 					new string(' ', 10),
 					new string(' ', 10),
-					_FormatString(i.PaymentData.Note, 140),
+					_FormatString(invoice.PaymentData.Note, 140),
 					_FormatString(string.Empty, 140));
 			}
 		}
