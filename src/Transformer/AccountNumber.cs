@@ -91,14 +91,12 @@ namespace Transformer
 
             try
             {
-                // A prefix above int.MaxValue wraps through the int cast but comes back unchanged
-                // when cast to uint.
-                var pre = prefix.Length > 0 ? (int) uint.Parse(prefix) : 0;
+                var pre = prefix.Length > 0 ? uint.Parse(prefix) : 0;
                 var num = ulong.Parse(number);
                 // Any code that fits in ushort is accepted, even one that matches no Bank member.
                 var ban = (Bank) ushort.Parse(bank);
 
-                return new AccountNumber((uint) pre, num, ban);
+                return new AccountNumber(pre, num, ban);
             }
             catch (OverflowException ex)
             {

@@ -59,8 +59,7 @@ namespace Transformer
 
 			// The thread culture is forced to en-US so that number and date formatting in every
 			// writer uses a dot decimal separator and one fixed pattern.
-			var culture = new CultureInfo("en-US");
-			Thread.CurrentThread.CurrentCulture = culture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
 
 			// Suppresses Excel dialogs so that closing without saving never blocks on a prompt.
 			this._ExcelApp.DisplayAlerts = false;

@@ -59,8 +59,7 @@ namespace Transformer
                 throw new ArgumentOutOfRangeException("bban");
             }
 
-            var checkDigit = countryCode + "00";
-            var check = bban + checkDigit;
+            var check = bban + countryCode + "00";
 
             check = CharsToAscii(check);
             // Leading zeros are dropped so the first chunks parsed in Mod97 hold more significant

@@ -16,8 +16,7 @@ namespace Transformer.Formats
 
 		protected override void _Write(BatchPayment batch, TextWriter writer)
 		{
-			var xml = this.CreateTransfer(batch).AsXmlString();
-			writer.Write(xml);
+			writer.Write(this.CreateTransfer(batch).AsXmlString());
 		}
 
 		private string GetMessageID(BatchPayment batch)
