@@ -253,9 +253,8 @@ namespace Transformer
 					// 14.
 					var row = _InvStart + invoice.Id - 1;
 					range = this._Worksheet.get_Range(string.Format("A{0}", row), string.Format("IV{0}", row));
-					// Column index _InvStart, that is column 12 (L), receives the payment
-					// timestamp.
-					range[Type.Missing, _InvStart] = DateTime.Now;
+					// The paid date column (L) receives the payment timestamp.
+					range[Type.Missing, InvoiceDataExcelParser.PaidDateColIndex] = DateTime.Now;
 					var interior = range.Interior;
 					interior.Color = _Yellow;
 					ReleaseComObject(interior);
